@@ -16,7 +16,7 @@ namespace UnityEngine
 
     public enum KeyCode { Escape, LeftArrow, RightArrow }
 
-    public enum TouchPhase { Began, Moved, Ended }
+    public enum TouchPhase { Moved }
 
     public struct Touch
     {
@@ -157,7 +157,7 @@ namespace UnityEngine
         }
     }
 
-    public enum AvatarIKGoal { LeftFoot, RightFoot, LeftHand, RightHand }
+    public enum AvatarIKGoal { LeftHand }
 
     public class Animator : Behaviour
     {

@@ -29,7 +29,7 @@ namespace UnityEngine
             return (a - b).magnitude;
         }
 
-        public static float Dot(Vector3 a, Vector3 b)
+        internal static float Dot(Vector3 a, Vector3 b)
         {
             return a.x * b.x + a.y * b.y + a.z * b.z;
         }

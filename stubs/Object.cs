@@ -174,8 +174,8 @@ namespace UnityEngine
         internal GameObject go;
         public GameObject gameObject => go;
         public Transform transform => go.transform;
-        public override string name { get => go.name; set => go.name = value; }
-        public string tag { get => go.tag; set => go.tag = value; }
+        public override string name => go.name;
+        public string tag => go.tag;
 
         public T GetComponent<T>() where T : Component
         {
