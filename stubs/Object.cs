@@ -63,7 +63,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool inScene = true;
 
-        public GameObject(string name = "New Game Object")
+        public GameObject(string name)
         {
             this.name = name;
             transform = new Transform { go = this };
