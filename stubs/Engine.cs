@@ -165,7 +165,6 @@ namespace UnityEngine
         Dictionary<AvatarIKGoal, (Vector3 position, float weight)> goals = new Dictionary<AvatarIKGoal, (Vector3, float)>();
 
         public void SetBool(string name, bool value) => parameters[name] = value;
-        public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && v is bool b && b;
         public void SetTrigger(string name) => parameters[name] = true;
         public void SetFloat(string name, float value) => parameters[name] = value;
         public float GetFloat(string name) => parameters.TryGetValue(name, out object v) && v is float f ? f : 0;

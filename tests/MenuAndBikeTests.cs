@@ -116,12 +116,9 @@ public class BikeTests
     {
         Play.Open("Endless", "Switches 1");
         Play.Run("wait 8.5");
-        move_to_player enemy = Play.All<move_to_player>().Single();
         for (int i = 0; i < 4; i++) Play.Run("pref E_Damge 2", "wait 0.2");
-        Assert.False(enemy.anim.GetBool("crash"));
-        Play.Run("pref E_Damge 2", "wait 0.2");
-        Assert.True(enemy.anim.GetBool("crash"));
-        Assert.DoesNotContain("EnemyBiker", Play.Run("wait 2"));
+        Assert.Contains("EnemyBiker", Play.Run("wait 2.5"));
+        Assert.DoesNotContain("EnemyBiker", Play.Run("pref E_Damge 2", "wait 2.5"));
     }
 
     [Fact]
