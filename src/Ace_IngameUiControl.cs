@@ -125,14 +125,14 @@ public class Ace_IngameUiControl : MonoBehaviour {
                 SoundController.Static.bgSound.gameObject.SetActive(true);
                 SoundController.Static.PlayClickSound();
                 break;
-            // Every press schedules a disable 5 seconds later, even while nitro is already on. A
-            // second press therefore does not outlast the first timer.
+            // A press while nitro is off schedules a disable 5 seconds later. A press while it is
+            // already on changes nothing.
             case "N20":
                 if(isN2o == false)
                 {
                     bootupN2OSpeed();
+                    Invoke("DisableN2oSpeed", 5);
                 }
-                Invoke("DisableN2oSpeed", 5);
                 break;
             case "PlayAgain":
                 SoundController.Static.PlayClickSound();
@@ -203,6 +203,7 @@ public class Ace_IngameUiControl : MonoBehaviour {
         if (!doOnce)
         {
             doOnce = true;
+            BestDistance();
             DisableN2oSpeed();
             GameController.Static.isgameOver = true;
             HudMenu.SetActive(false);

@@ -127,6 +127,7 @@ public class SmartZombieController : MonoBehaviour
         {
             ZombiestargetRight.Avalabletargets.Add(zombiepositionRight);
             GameController.Static.numberofzombiesright--;
+            playerCarControl.Static.rightslots = 0;
         }
     }
     // Update is called once per frame
@@ -283,6 +284,8 @@ public class SmartZombieController : MonoBehaviour
             {
                 PresentState = ZombieStates.dead;
                 Destroy(gameObject, 2.5f);
+                Ace_IngameUiControl.Static.inGameKillsCount++;
+                Ace_IngameUiControl.Static.inGameCashCount += 15;
             }
             else if (Ace_IngameUiControl.Static.isN2o == false)
             {
@@ -303,7 +306,7 @@ public class SmartZombieController : MonoBehaviour
             SoundController.Static.playSoundFromName("ZomieRoar");
             danagecarhit--;
             healthimage.fillAmount -= 0.5f;
-            if (healthimage.fillAmount == 0)
+            if (healthimage.fillAmount == 0 && PresentState != ZombieStates.dead)
             {
                 PresentState = ZombieStates.dead;
                 Destroy(gameObject, 2.5f);
@@ -336,7 +339,7 @@ public class SmartZombieController : MonoBehaviour
             {
                 healthimage.fillAmount -= 1;
             }
-            if (healthimage.fillAmount <= 0)
+            if (healthimage.fillAmount <= 0 && PresentState != ZombieStates.dead)
             {
                 PresentState = ZombieStates.dead;
                 Destroy(gameObject, 2.5f);
@@ -349,7 +352,7 @@ public class SmartZombieController : MonoBehaviour
                 Ace_IngameUiControl.Static.playerhealthimage.fillAmount += 0.00005f;
             }
         }
-        else if (Hit.name.Contains("carTrigger"))
+        else if (Hit.name.Contains("carTrigger") && PresentState != ZombieStates.dead)
         {
             collider.isTrigger = true;
             // Destroy is deferred to the end of the frame, so the sound, score and dead-zombie

@@ -74,6 +74,7 @@ public class move_to_player : MonoBehaviour {
 			if (Enemy_power<=0)
 			{
 				
+				CancelInvoke("PLayer_Damage");
 				anim.SetBool("crash",true);
 				anim.SetBool("L_Attack",false);
 				Invoke("remove_scripts",1f);

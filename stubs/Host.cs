@@ -88,8 +88,7 @@ namespace UnityEngine
                 if (b.Running) b.Send("Update");
             foreach (var i in invokes.Where(i => i.at <= Time.time).OrderBy(i => i.at).ToArray())
             {
-                invokes.Remove(i);
-                if (!i.target.gameObject.destroyed) i.target.Send(i.method);
+                if (invokes.Remove(i) && !i.target.gameObject.destroyed) i.target.Send(i.method);
             }
             foreach (Animator a in Running().OfType<Animator>().ToArray())
                 Message(a.gameObject, "OnAnimatorIK", 0);

@@ -256,6 +256,12 @@ namespace UnityEngine
             Host.invokes.Add((Time.time + time, this, methodName));
         }
 
+        /// <summary>Drops this script's pending calls of that name.</summary>
+        public void CancelInvoke(string methodName)
+        {
+            Host.invokes.RemoveAll(i => i.target == this && i.method == methodName);
+        }
+
         public static void print(object message)
         {
             Debug.Log(message);

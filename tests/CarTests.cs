@@ -54,11 +54,12 @@ public class CarTests
         float z = car.position.z;
         Play.Run("wait 1");
         Assert.Equal(15, car.position.z - z, 1);
-        string off = Play.Run("wait 4");
+        string off = Play.Run("click N20", "wait 4");
         Assert.DoesNotContain("Booster", off);
         Assert.DoesNotContain("NitroEffect", off);
         Assert.Equal(1, playerCarControl.isDoubleSpeed);
         Assert.True(Camera.main.fieldOfView < 61);
+        Assert.Contains("NitroEffect", Play.Run("click N20", "wait 2"));
     }
 
     [Fact]
@@ -157,9 +158,11 @@ public class CarTests
         SmartZombieController zombie = Attacker();
         for (int i = 1; i < hits; i++) Play.Run("click Topleft");
         Assert.Equal(State.Attack, zombie.PresentState);
-        Assert.Contains("Kills=1 | Cash=5", Play.Run("click Topleft", "wait 0.1"));
+        Assert.Contains("Kills=1 | Cash=5", Play.Run("click Topleft", "click Topleft", "wait 0.1"));
         Assert.Equal(State.dead, zombie.PresentState);
         Assert.Null(zombie.transform.parent);
+        zombie.transform.position = playerCarControl.Static.transform.position + new Vector3(0, 0, 4);
+        Assert.Contains("Kills=1 | Cash=5", Play.Run("wait 0.2"));
     }
 
     [Fact]
@@ -178,7 +181,7 @@ public class CarTests
     public void UnderNitroASideZombieDiesOnContact()
     {
         Play.Open("Game");
-        Assert.Contains("Kills=1 | Cash=15", Play.Run("click Start", "wait 5", "click N20", "wait 2"));
+        Assert.Contains("Kills=2 | Cash=30", Play.Run("click Start", "wait 5", "click N20", "wait 2"));
         Assert.DoesNotContain(Play.All<SmartZombieController>(), z => z.PresentState == State.Attack);
     }
 
@@ -198,10 +201,11 @@ public class CarTests
     public void HealthRunningOutEndsTheGameAndEscapeStartsAgain()
     {
         Play.Open("Game");
-        Play.Run("click Start");
+        Play.Run("click Start", "wait 3");
         playerCarControl.Static.health = 0;
         Assert.Equal("Game", Play.Run("wait 0.3"));
         Assert.True(GameController.Static.isgameOver);
+        Assert.Equal(3, PlayerPrefs.GetFloat("BestDistance"));
         Assert.Equal("Game | GameEndMenu", Play.Run("wait 0.3"));
         Assert.Equal("Game | Music", Play.Run("key Escape"));
         Assert.False(GameController.Static.isgameOver);

@@ -118,7 +118,9 @@ public class BikeTests
         Play.Run("wait 8.5");
         for (int i = 0; i < 4; i++) Play.Run("pref E_Damge 2", "wait 0.2");
         Assert.Contains("EnemyBiker", Play.Run("wait 2.5"));
-        Assert.DoesNotContain("EnemyBiker", Play.Run("pref E_Damge 2", "wait 2.5"));
+        string gone = Play.Run("pref E_Damge 2", "wait 2.5");
+        Assert.DoesNotContain("EnemyBiker", gone);
+        Assert.Contains("Power=50 |", gone);
     }
 
     [Fact]
