@@ -160,8 +160,7 @@ public class Ace_IngameUiControl : MonoBehaviour {
                 carMuzzleFlash.Static.flashPositionbackRight();
                 break;
             case "FbLike":
-                string url = "https://www.facebook.com/examplestudio";
-                Application.OpenURL(url);
+                Application.OpenURL("https://www.facebook.com/examplestudio");
                 SoundController.Static.PlayClickSound();
                 break;
             case "TestEndScreen":

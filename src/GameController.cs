@@ -96,14 +96,14 @@ public class GameController : MonoBehaviour {
                 if (numberofzombiesleft < 2)
                 {
                     // Left zombies spawn 40 units ahead, right ones 30 and middle ones 20.
-                    GameObject instance1 = Instantiate(Zombies[Random.Range(0, Zombies.Length)], new Vector3(-3.5f, -0.406f, playerobject.transform.position.z + 40), Quaternion.identity);
+                    Instantiate(Zombies[Random.Range(0, Zombies.Length)], new Vector3(-3.5f, -0.406f, playerobject.transform.position.z + 40), Quaternion.identity);
                     numberofzombiesleft++;
                 }
                 break;
             case ZombieCreateStates.right:
                 if (numberofzombiesright < 2)
                 {
-                    GameObject instance2 = Instantiate(Zombies[Random.Range(0, Zombies.Length)], new Vector3(3.5f, -0.406f, playerobject.transform.position.z + 30), Quaternion.identity);
+                    Instantiate(Zombies[Random.Range(0, Zombies.Length)], new Vector3(3.5f, -0.406f, playerobject.transform.position.z + 30), Quaternion.identity);
                     numberofzombiesright++;
                 }
                 break;

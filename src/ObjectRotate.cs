@@ -23,9 +23,7 @@ public class ObjectRotate : MonoBehaviour {
                 // lowers the yaw.
                 x -= Input.GetAxis("Mouse X") * 250 * 0.007f;
                 x = ClampXAngle(x, xMinLimit, xMaxLimit);
-                Quaternion rotation = Quaternion.Euler(0, x, 0);
-
-                transform.rotation = rotation;
+                transform.rotation = Quaternion.Euler(0, x, 0);
  
                 }
 

@@ -161,7 +161,6 @@ public class SmartZombieController : MonoBehaviour
                 {
                     RaycastHit hit;
                     Vector3 fwd = transform.TransformDirection(Vector3.forward);
-                    Vector3 bwd = transform.TransformDirection(-Vector3.forward);
                     if (Physics.Raycast(transform.position, fwd, out hit, 100))
                     {
                         Debug.DrawRay(transform.position, fwd);

@@ -19,8 +19,7 @@ public class ZombiestargetLeft : MonoBehaviour {
     }
     public void AddAllEnemies()
     {
-        GameObject[] go = GameObject.FindGameObjectsWithTag("ZombiePositionLeft");
-            foreach (GameObject enemy in go)
+            foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("ZombiePositionLeft"))
                 Avalabletargets.Add(enemy);
 
     }

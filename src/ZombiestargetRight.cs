@@ -19,8 +19,7 @@ public class ZombiestargetRight : MonoBehaviour {
     }
     public void AddAllEnemies()
     {
-        GameObject[] go = GameObject.FindGameObjectsWithTag("ZombiePositionRight");
-        foreach(GameObject enemy in go)
+        foreach(GameObject enemy in GameObject.FindGameObjectsWithTag("ZombiePositionRight"))
             Avalabletargets.Add(enemy);
 
     }
