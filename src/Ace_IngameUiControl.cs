@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -33,8 +32,6 @@ public class Ace_IngameUiControl : MonoBehaviour {
     bool doOnce = false;
 
     float distanceCount;
-
-    private static Dictionary<string, int> dd;
 
     private void OnEnable()
     {
