@@ -176,7 +176,7 @@ public class Ace_IngameUiControl : MonoBehaviour {
         {
             // Nitro multiplies car speed by 1.5 and widens the camera to 90 until DisableN2oSpeed
             // runs.
-            playerCarControl.isDoubleSpeed = 1.5f;
+            playerCarControl.speedMultiplier = 1.5f;
             isN2o = true;
             inGameNitrousCount -= 1;
             SoundController.Static.Booster.volume = 1.0f;
@@ -187,7 +187,7 @@ public class Ace_IngameUiControl : MonoBehaviour {
     }
     void DisableN2oSpeed()
     {
-        playerCarControl.isDoubleSpeed = 1.0f;
+        playerCarControl.speedMultiplier = 1.0f;
         isN2o = false;
         SoundController.Static.Booster.volume = 0.0f;
         carParticleController.Static.SwithchNitrousEffect(false);

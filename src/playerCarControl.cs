@@ -8,7 +8,7 @@ public class playerCarControl : MonoBehaviour {
 
     public static playerCarControl Static;
     // Nitro multiplies car speed by 1.5 while it lasts.
-    public static float isDoubleSpeed = 1;
+    public static float speedMultiplier = 1;
     public float speed = 10;
     // 1 is full. Attacking zombies drain it through Ace_IngameUiControl.DecreasePlayerHealth.
     public float health = 1;
@@ -29,7 +29,7 @@ public class playerCarControl : MonoBehaviour {
     {
         if (!GameController.Static.isGameStarted || GameController.Static.isgameOver) return;
 
-        transform.Translate(Vector3.forward * speed * isDoubleSpeed * Time.deltaTime);
+        transform.Translate(Vector3.forward * speed * speedMultiplier * Time.deltaTime);
         if (health <= 0)
         {
             Ace_IngameUiControl.Static.GameEnd();

@@ -57,7 +57,7 @@ public class CarTests
         string off = Play.Run("click N20", "wait 4");
         Assert.DoesNotContain("Booster", off);
         Assert.DoesNotContain("NitroEffect", off);
-        Assert.Equal(1, playerCarControl.isDoubleSpeed);
+        Assert.Equal(1, playerCarControl.speedMultiplier);
         Assert.True(Camera.main.fieldOfView < 61);
         Assert.Contains("NitroEffect", Play.Run("click N20", "wait 2"));
     }
@@ -70,7 +70,7 @@ public class CarTests
         Ace_IngameUiControl.Static.inGameNitrousCount = 0;
         string screen = Play.Run("click N20");
         Assert.DoesNotContain("NitroEffect", screen);
-        Assert.Equal(1, playerCarControl.isDoubleSpeed);
+        Assert.Equal(1, playerCarControl.speedMultiplier);
     }
 
     [Theory]

@@ -13,7 +13,7 @@ static class Play
     public static string Open(string scene, params string[] prefs)
     {
         Host.Reset();
-        playerCarControl.isDoubleSpeed = 1;
+        playerCarControl.speedMultiplier = 1;
         foreach (string pref in prefs) Example.Run("pref " + pref);
         Example.Start(scene);
         return Example.Screen();
