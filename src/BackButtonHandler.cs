@@ -34,13 +34,13 @@ public class BackButtonHandler : MonoBehaviour {
     /// </summary>
     public void Action()
     {
-        foreach(ActivateAndDeactivateMenu abs in MenusCombinations)
+        foreach(ActivateAndDeactivateMenu combination in MenusCombinations)
         {
-            if(abs.DeactivateMenu.activeSelf)
+            if(combination.DeactivateMenu.activeSelf)
             {
-                abs.ActivateMenu.SetActive(true);
-                abs.DeactivateMenu.SetActive(false);
-                if (abs.isDisable)
+                combination.ActivateMenu.SetActive(true);
+                combination.DeactivateMenu.SetActive(false);
+                if (combination.isDisable)
                 {
                     backButton.SetActive(false);
                 }

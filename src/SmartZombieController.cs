@@ -323,9 +323,9 @@ public class SmartZombieController : MonoBehaviour
         {
             SoundController.Static.playSoundFromName("ZomieRoar2");
             zombiehealth--;
-            GameObject fire1 = Instantiate(bloodEffect, Hit.transform.position, Hit.transform.rotation);
+            GameObject blood = Instantiate(bloodEffect, Hit.transform.position, Hit.transform.rotation);
             // The blood effect lives for 0.06 seconds.
-            Destroy(fire1, 0.06f);
+            Destroy(blood, 0.06f);
             if (PlayerPrefs.GetInt("gunindex", 0) == 0)
             {
                 healthimage.fillAmount -= 0.25f;

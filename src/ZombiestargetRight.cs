@@ -19,8 +19,8 @@ public class ZombiestargetRight : MonoBehaviour {
     }
     public void AddAllEnemies()
     {
-        foreach(GameObject enemy in GameObject.FindGameObjectsWithTag("ZombiePositionRight"))
-            Avalabletargets.Add(enemy);
+        foreach(GameObject target in GameObject.FindGameObjectsWithTag("ZombiePositionRight"))
+            Avalabletargets.Add(target);
 
     }
 }
