@@ -89,11 +89,6 @@ namespace UnityEngine
             return components.OfType<T>().FirstOrDefault();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return components.FirstOrDefault(type.IsInstanceOfType);
-        }
-
         public void SetActive(bool value)
         {
             if (activeSelf == value) return;
@@ -180,11 +175,6 @@ namespace UnityEngine
         public T GetComponent<T>() where T : Component
         {
             return go.GetComponent<T>();
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return go.GetComponent(type);
         }
 
         internal virtual Component Clone()
