@@ -19,8 +19,8 @@ public class ZombiestargetLeft : MonoBehaviour {
     }
     public void AddAllEnemies()
     {
-            foreach (GameObject target in GameObject.FindGameObjectsWithTag("ZombiePositionLeft"))
-                Avalabletargets.Add(target);
+        foreach (GameObject target in GameObject.FindGameObjectsWithTag("ZombiePositionLeft"))
+            Avalabletargets.Add(target);
 
     }
 }
